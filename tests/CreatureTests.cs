@@ -1,0 +1,182 @@
+using GoogleMobileAds.Api;
+using UnityEngine;
+using UnityEngine.AI;
+using UnityEngine.UI;
+using Xunit;
+
+public class CreatureTests : GameTest
+{
+    private static GoogleMobileAdsDemoScript Ads => GoogleMobileAdsDemoScript.Instance;
+
+    private static float FarClip => GameManager.instance.mainCamera.m_Lens.FarClipPlane;
+
+    private static void GameOver()
+    {
+        Put("Creature", 0, 0, 0.5f);
+        Engine.Frames(2);
+    }
+
+    [Fact]
+    public void J16_the_creature_wakes_once_when_seen_faces_the_player_and_its_touch_ends_the_run()
+    {
+        LoadLevel();
+        Engine.Wait(1);
+        Assert.False(Get<Animator>("Creature").enabled);
+        Assert.False(Get<AudioSource>("Creature").isPlaying);
+        Put("Creature", 0, 0, 5);
+        Engine.Wait(1);
+        Assert.True(Get<Animator>("Creature").enabled);
+        Assert.Equal(1, Get<AudioSource>("Creature").PlayCount);
+        Assert.Equal(180, Find("Creature").transform.eulerAngles.y, 1);
+        Engine.Wait(4);
+        Assert.NotNull(Find("GameOverPanel"));
+        Assert.Equal(2f, FarClip);
+        Assert.Equal(Ads.adUnitConitnue, Ads.currentUnityId);
+    }
+
+    [Fact]
+    public void Touching_anything_but_the_player_does_nothing()
+    {
+        LoadLevel();
+        Get<NavMeshAgent>("Creature").enabled = false;
+        Put("Creature", 0, 0.6f, 2);
+        Engine.Wait(1);
+        Assert.Null(Find("GameOverPanel"));
+        Assert.Equal(1000f, FarClip);
+    }
+
+    [Fact]
+    public void J17_the_agent_walks_to_its_target_and_the_body_turns_toward_its_velocity()
+    {
+        LoadLevel();
+        Get<MomoKiller>("Creature").enabled = false;
+        Put("Creature", 10, 0, 0);
+        Engine.Wait(4);
+        Transform creature = Find("Creature").transform;
+        Assert.Equal(6, creature.position.x, 1);
+        Assert.Equal(270, creature.eulerAngles.y, 0);
+    }
+
+    [Fact]
+    public void J19_the_jump_key_continues_and_undoes_every_part_of_game_over()
+    {
+        LoadLevel();
+        Get<AudioSource>("Presence").Play();
+        GameOver();
+        GameObject creature = Find("Creature");
+        Engine.PressButton("Jump");
+        Engine.Frame();
+        Assert.Equal(30f, FarClip);
+        Assert.False(Get<AudioSource>("Presence").isPlaying);
+        Assert.False(creature.GetComponent<AudioSource>().isPlaying);
+        Assert.False(creature.GetComponent<Animator>().enabled);
+        Assert.False(creature.activeSelf);
+        Assert.Null(Find("GameOverPanel"));
+        Assert.Equal(Ads.adUnitNormal, Ads.currentUnityId);
+    }
+
+    [Fact]
+    public void With_no_loaded_ad_the_watch_button_says_loading_in_spanish_and_a_failed_load_requests_again()
+    {
+        Restart("es-ES");
+        LoadLevel();
+        Ads.adUnitConitnue = string.Empty;
+        GameOver();
+        InterstitialAd failing = Ads.interstitial;
+        Engine.Frame();
+        Assert.NotSame(failing, Ads.interstitial);
+        Assert.False(Ads.isAdLoaded);
+        GameManager.instance.ShowAd();
+        Assert.Equal("Cargando imagen....", Get<Text>("LoadingAdText").text);
+        Assert.True(Color.red == Get<Text>("LoadingAdText").color);
+        Assert.Null(InterstitialAd.Showing);
+    }
+
+    [Fact]
+    public void A_click_that_leaves_the_app_continues_and_a_plain_close_does_not()
+    {
+        LoadLevel();
+        GameOver();
+        Assert.Equal("Ready!", Get<Text>("LoadingAdText").text);
+        Click("WatchAdButton");
+        InterstitialAd.Close();
+        Engine.Frames(2);
+        Assert.NotNull(Find("GameOverPanel"));
+        Click("WatchAdButton");
+        InterstitialAd.Click();
+        Engine.Frames(2);
+        Assert.Null(Find("GameOverPanel"));
+        Assert.Equal(30f, FarClip);
+    }
+
+    [Fact]
+    public void J20_an_interstitial_turns_the_indicator_red_then_green_shows_and_closing_requests_the_next()
+    {
+        Ads.RequestInterstitial();
+        Assert.True(Color.red == Ads.indicator.color);
+        Engine.Frame();
+        Assert.True(Color.green == Ads.indicator.color);
+        Ads.ShowInterstitial();
+        Assert.NotNull(InterstitialAd.Showing);
+        InterstitialAd.Close();
+        Engine.Frame();
+        Assert.True(Color.red == Ads.indicator.color);
+        Engine.Frame();
+        Assert.True(Ads.interstitial.IsLoaded());
+    }
+
+    [Fact]
+    public void The_loader_shows_an_interstitial_after_60_to_199_seconds_and_on_going_back_to_the_menu()
+    {
+        Engine.Wait(54);
+        Assert.Null(InterstitialAd.Showing);
+        Engine.Wait(146);
+        Assert.NotNull(InterstitialAd.Showing);
+        InterstitialAd.Close();
+        LoadLevel();
+        Assert.Null(InterstitialAd.Showing);
+        PersistentScene.Instance.LoadLevelAsync(Scenes.MainMenu);
+        Assert.NotNull(InterstitialAd.Showing);
+    }
+
+    [Fact]
+    public void J21_a_rewarded_video_pays_its_reward_and_closing_requests_the_next()
+    {
+        Click("RequestVideoButton");
+        Click("ShowVideoButton");
+        Assert.Equal(250, PlayerPrefs.GetInt("Monedas"));
+        Assert.True(Ads.rewarded);
+        Engine.Frame();
+        Assert.True(RewardBasedVideoAd.Instance.IsLoaded());
+    }
+
+    [Fact]
+    public void Each_reward_type_changes_its_own_saved_data_and_an_unknown_one_none()
+    {
+        Ads.HandleRewardBasedVideoRewarded(null, new Reward { Type = "Recompensa1Vida", Amount = 2 });
+        Assert.Equal(2, PlayerPrefs.GetInt("Vidas"));
+        Assert.Equal(100, PlayerPrefs.GetInt("VidaRestante"));
+        Ads.HandleRewardBasedVideoRewarded(null, new Reward { Type = "Dinero", Amount = 1 });
+        Ads.HandleRewardBasedVideoRewarded(null, new Reward { Type = "Dinero", Amount = 1 });
+        Assert.Equal(500, PlayerPrefs.GetInt("Monedas"));
+        Ads.rewarded = false;
+        Ads.HandleRewardBasedVideoRewarded(null, new Reward { Type = "Other", Amount = 7 });
+        Assert.True(Ads.rewarded);
+        Assert.Equal(2, PlayerPrefs.GetInt("Vidas"));
+        Assert.Equal(500, PlayerPrefs.GetInt("Monedas"));
+    }
+
+    [Fact]
+    public void J22_a_banner_is_requested_and_shown_and_a_failed_load_requests_again()
+    {
+        Click("RequestBannerButton");
+        Click("ShowBannerButton");
+        Assert.Equal(Ads.bannerId, BannerView.Shown.UnitId);
+        Assert.True(BannerView.Shown.IsLoaded());
+        Ads.bannerId = string.Empty;
+        Ads.RequestBanner();
+        BannerView failing = Field<BannerView>(Ads, "bannerView");
+        Engine.Frame();
+        Assert.NotSame(failing, Field<BannerView>(Ads, "bannerView"));
+    }
+}
