@@ -207,7 +207,6 @@ namespace UnityEngine
         public Quaternion localRotation = Quaternion.identity;
 
         public Transform parent => m_Parent;
-        public int childCount => m_Children.Count;
 
         public void SetParent(Transform parent)
         {
