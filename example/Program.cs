@@ -99,7 +99,7 @@ public static class Program
                 Application.Quit();
                 return null;
             default:
-                return words.Length > 1 && target == null && words[0] != "wait" && words[0] != "axis" && words[0] != "key"
+                return target == null && words.Length > 1 && new[] { "click", "drag", "touch", "release" }.Contains(words[0].ToLowerInvariant())
                     ? $"Nothing called '{words[1]}' is on screen."
                     : $"Unknown or mistyped command: {string.Join(' ', words)} (help lists them)";
         }

@@ -86,7 +86,9 @@ public class CreatureTests : GameTest
         Engine.Frame();
         Assert.NotSame(failing, Ads.interstitial);
         Assert.False(Ads.isAdLoaded);
+        InterstitialAd before = Ads.interstitial;
         GameManager.instance.ShowAd();
+        Assert.NotSame(before, Ads.interstitial);
         Assert.Equal("Cargando imagen....", Get<Text>("LoadingAdText").text);
         Assert.True(Color.red == Get<Text>("LoadingAdText").color);
         Assert.Null(InterstitialAd.Showing);
