@@ -218,8 +218,6 @@ namespace UnityEngine
             float length = MathF.Sqrt(Dot(q, q));
             return length < 1e-15f ? identity : new Quaternion(q.x / length, q.y / length, q.z / length, q.w / length);
         }
-
-        public override string ToString() => eulerAngles.ToString();
     }
 
     public struct Color
@@ -254,8 +252,6 @@ namespace UnityEngine
         }
 
         public static bool operator !=(Color x, Color y) => !(x == y);
-
-        public override string ToString() => $"RGBA({r:F3}, {g:F3}, {b:F3}, {a:F3})";
     }
 
     public static class Mathf
