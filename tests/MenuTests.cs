@@ -49,6 +49,8 @@ public class MenuTests : GameTest
         Assert.Equal(1f, Get<Slider>("SensitivitySlider").value);
         Click("LanguageButton");
         Assert.Equal("The House", Get<Text>("Title").text);
+        Click("LanguageButton");
+        Assert.Equal("La Casa", Get<Text>("Title").text);
         Get<Slider>("SensitivitySlider").value = 2.5f;
         Assert.Equal(2.5f, PlayerPrefs.GetFloat("CameraSensibility"));
     }

@@ -38,13 +38,15 @@ public class WorldTests : GameTest
         Click("Digit" + (code[1] % 8 + 1));
         Assert.True(Get<AudioSource>("WrongSound").isPlaying);
         Assert.False(Get<AudioSource>("RightSound").isPlaying);
-        for (int round = 0; round < 2; round++)
-        {
-            safe.SetActive(true);
-            code.ForEach(digit => Click("Digit" + digit));
-            Engine.Frame();
-        }
+        code.ForEach(digit => Click("Digit" + digit));
+        Engine.Frame();
+        Assert.False(safe.activeSelf);
+        safe.SetActive(true);
+        int sounds = Get<AudioSource>("RightSound").PlayCount + Get<AudioSource>("WrongSound").PlayCount;
+        code.ForEach(digit => Click("Digit" + digit));
+        Engine.Frame();
         Assert.True(safe.activeSelf);
+        Assert.Equal(sounds, Get<AudioSource>("RightSound").PlayCount + Get<AudioSource>("WrongSound").PlayCount);
     }
 
     [Fact]
