@@ -55,7 +55,7 @@ public static class Program
         switch (words[0].ToLowerInvariant())
         {
             case "help":
-                Console.WriteLine("wait S | click NAME | drag NAME DX DY | touch STICK DX DY | release STICK | key NAME | axis NAME V | ad close | ad click | look | quit");
+                Console.WriteLine("wait S | click NAME | drag NAME DX DY | touch STICK DX DY | release STICK | slide NAME V | key NAME | axis NAME V | ad close | ad click | look | quit");
                 return null;
             case "wait" when words.Length == 2 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds):
                 Engine.Wait(seconds);
@@ -70,7 +70,11 @@ public static class Program
                 Touch(target.GetComponent<CreateJoystick>(), a, b);
                 return null;
             case "release" when target?.GetComponent<CreateJoystick>() != null:
-                target.GetComponent<CreateJoystick>().OnPointerUp(new PointerEventData());
+                Engine.Run(() => target.GetComponent<CreateJoystick>().OnPointerUp(new PointerEventData()));
+                Engine.Frame();
+                return null;
+            case "slide" when target?.GetComponent<Slider>() != null && words.Length == 3 && float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out float level):
+                Engine.Run(() => target.GetComponent<Slider>().value = level);
                 Engine.Frame();
                 return null;
             case "key" when words.Length == 2:
@@ -80,26 +84,26 @@ public static class Program
             case "axis" when words.Length == 3 && float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out float value):
                 Engine.SetAxis(words[1], value);
                 return null;
-            case "ad" when words.Length == 2 && (words[1] == "close" || words[1] == "click") && InterstitialAd.Showing != null:
+            case "ad" when words.Length == 2 && (words[1] == "close" || words[1] == "click") && Ad.Showing != null:
                 if (words[1] == "close")
                 {
-                    InterstitialAd.Close();
+                    Ad.Close();
                 }
                 else
                 {
-                    InterstitialAd.Click();
+                    Ad.Click();
                 }
                 Engine.Frame();
                 return null;
             case "ad":
-                return "No interstitial is open; ad takes close or click.";
+                return "No ad is open; ad takes close or click.";
             case "look":
                 return null;
             case "quit":
                 Application.Quit();
                 return null;
             default:
-                return target == null && words.Length > 1 && new[] { "click", "drag", "touch", "release" }.Contains(words[0].ToLowerInvariant())
+                return target == null && words.Length > 1 && new[] { "click", "drag", "touch", "release", "slide" }.Contains(words[0].ToLowerInvariant())
                     ? $"Nothing called '{words[1]}' is on screen."
                     : $"Unknown or mistyped command: {string.Join(' ', words)} (help lists them)";
         }
@@ -120,7 +124,7 @@ public static class Program
     {
         if (target.GetComponent<Button>() != null)
         {
-            target.GetComponent<Button>().onClick.Invoke();
+            Engine.Run(target.GetComponent<Button>().onClick.Invoke);
         }
         else
         {
@@ -157,9 +161,9 @@ public static class Program
     public static void Touch(CreateJoystick stick, float dx, float dy)
     {
         Vector2 press = stick.transform.position;
-        stick.OnPointerDown(new PointerEventData { position = press });
+        Engine.Run(() => stick.OnPointerDown(new PointerEventData { position = press }));
         Engine.Frame();
-        stick.OnDrag(new PointerEventData { position = press + new Vector2(dx, dy) });
+        Engine.Run(() => stick.OnDrag(new PointerEventData { position = press + new Vector2(dx, dy) }));
         Engine.Frame();
     }
 
@@ -244,7 +248,7 @@ public static class Program
         {
             facts["ads"] = $"unit {ads.currentUnityId}, interstitial {(ads.interstitial?.IsLoaded() == true ? "loaded" : "not loaded")}"
                 + $", isAdLoaded {ads.isAdLoaded}, rewarded {ads.rewarded}"
-                + (InterstitialAd.Showing != null ? $", showing {InterstitialAd.Showing.UnitId} (ad close / ad click)" : "")
+                + (Ad.Showing != null ? $", showing {Ad.Showing.GetType().Name} {Ad.Showing.UnitId} (ad close / ad click)" : "")
                 + (BannerView.Shown != null ? $", banner {BannerView.Shown.UnitId} shown" : "");
         }
         return facts;

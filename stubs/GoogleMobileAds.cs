@@ -1,6 +1,7 @@
 // Stand-in for the Google Mobile Ads SDK (GoogleMobileAds.Api). No ad network is reached: a request
-// for a non-empty unit id loads and an empty one fails, and every result comes on a later frame
-// through the engine's loop. A shown interstitial stays open until the host closes or clicks it.
+// for a non-empty unit id loads and an empty one fails, and the result comes 1 s after the request
+// through the engine's loop. A shown interstitial or rewarded video stays open until the host closes
+// or clicks it.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -11,28 +12,14 @@ namespace GoogleMobileAds.Api
     {
         public const string TestDeviceSimulator = "SIMULATOR";
 
-        public readonly List<string> Keywords = new List<string>();
-        public readonly List<string> TestDevices = new List<string>();
-        public readonly Dictionary<string, string> Extras = new Dictionary<string, string>();
-        public DateTime? Birthday;
-        public bool? ChildDirected;
-
         public class Builder
         {
-            private readonly AdRequest m_Request = new AdRequest();
-
-            public Builder AddKeyword(string keyword) => Do(() => m_Request.Keywords.Add(keyword));
-            public Builder SetBirthday(DateTime birthday) => Do(() => m_Request.Birthday = birthday);
-            public Builder TagForChildDirectedTreatment(bool childDirected) => Do(() => m_Request.ChildDirected = childDirected);
-            public Builder AddTestDevice(string deviceId) => Do(() => m_Request.TestDevices.Add(deviceId));
-            public Builder AddExtra(string key, string value) => Do(() => m_Request.Extras[key] = value);
-            public AdRequest Build() => m_Request;
-
-            private Builder Do(Action change)
-            {
-                change();
-                return this;
-            }
+            public Builder AddKeyword(string keyword) => this;
+            public Builder SetBirthday(DateTime birthday) => this;
+            public Builder TagForChildDirectedTreatment(bool childDirected) => this;
+            public Builder AddTestDevice(string deviceId) => this;
+            public Builder AddExtra(string key, string value) => this;
+            public AdRequest Build() => new AdRequest();
         }
     }
 
@@ -58,18 +45,26 @@ namespace GoogleMobileAds.Api
     }
 
     /// <summary>
-    /// What every ad format shares: a unit id whose load result comes on a later frame.
+    /// What every ad format shares: a unit id whose load result comes 1 s (60 frames) after the
+    /// request, and the one ad open on screen.
     /// </summary>
     public abstract class Ad
     {
+        public const int LoadFrames = 60;
+
         public event EventHandler<EventArgs> OnAdLoaded;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
         public event EventHandler<EventArgs> OnAdOpening;
         public event EventHandler<EventArgs> OnAdClosed;
         public event EventHandler<EventArgs> OnAdLeavingApplication;
 
-        protected bool m_Loaded;
+        private bool m_Loaded;
         private bool m_Destroyed;
+
+        /// <summary>
+        /// The interstitial or rewarded video on screen, for the host to close or click.
+        /// </summary>
+        public static Ad Showing { get; internal set; }
 
         public string UnitId { get; protected set; }
 
@@ -83,6 +78,7 @@ namespace GoogleMobileAds.Api
 
         protected void Load(string unitId)
         {
+            m_Loaded = false;
             Engine.Later(() =>
             {
                 if (m_Destroyed)
@@ -97,23 +93,58 @@ namespace GoogleMobileAds.Api
                 UnitId = unitId;
                 m_Loaded = true;
                 OnAdLoaded?.Invoke(this, EventArgs.Empty);
+            }, LoadFrames);
+        }
+
+        /// <summary>
+        /// Opens a loaded ad on screen; false if none is loaded.
+        /// </summary>
+        protected bool Open()
+        {
+            if (!m_Loaded)
+            {
+                return false;
+            }
+            m_Loaded = false;
+            Showing = this;
+            Engine.Later(() => OnAdOpening?.Invoke(this, EventArgs.Empty));
+            return true;
+        }
+
+        /// <summary>
+        /// What watching the ad to its end earns; nothing but for a rewarded video.
+        /// </summary>
+        protected virtual void Watched()
+        {
+        }
+
+        /// <summary>
+        /// The player closes the open ad, having watched it through.
+        /// </summary>
+        public static void Close()
+        {
+            Ad ad = Showing;
+            Showing = null;
+            Engine.Later(() =>
+            {
+                ad.Watched();
+                ad.OnAdClosed?.Invoke(ad, EventArgs.Empty);
             });
         }
 
-        protected void Raise(Func<Ad, EventHandler<EventArgs>> handler) => Engine.Later(() => handler(this)?.Invoke(this, EventArgs.Empty));
-
-        protected static EventHandler<EventArgs> Opening(Ad ad) => ad.OnAdOpening;
-        protected static EventHandler<EventArgs> Closed(Ad ad) => ad.OnAdClosed;
-        protected static EventHandler<EventArgs> Leaving(Ad ad) => ad.OnAdLeavingApplication;
+        /// <summary>
+        /// The player clicks the open ad and leaves the app.
+        /// </summary>
+        public static void Click()
+        {
+            Ad ad = Showing;
+            Showing = null;
+            Engine.Later(() => ad.OnAdLeavingApplication?.Invoke(ad, EventArgs.Empty));
+        }
     }
 
     public class InterstitialAd : Ad
     {
-        /// <summary>
-        /// The interstitial on screen, for the host to close or click.
-        /// </summary>
-        public static InterstitialAd Showing { get; internal set; }
-
         public InterstitialAd(string adUnitId)
         {
             UnitId = adUnitId;
@@ -121,31 +152,7 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest request) => Load(UnitId);
 
-        public void Show()
-        {
-            if (m_Loaded)
-            {
-                m_Loaded = false;
-                Showing = this;
-                Raise(Opening);
-            }
-        }
-
-        /// <summary>
-        /// The player closes the shown ad.
-        /// </summary>
-        public static void Close() => Leave(Closed);
-
-        /// <summary>
-        /// The player clicks the shown ad and leaves the app.
-        /// </summary>
-        public static void Click() => Leave(Leaving);
-
-        private static void Leave(Func<Ad, EventHandler<EventArgs>> handler)
-        {
-            Showing?.Raise(handler);
-            Showing = null;
-        }
+        public void Show() => Open();
     }
 
     public class RewardBasedVideoAd : Ad
@@ -165,22 +172,22 @@ namespace GoogleMobileAds.Api
         public void LoadAd(AdRequest request, string adUnitId) => Load(adUnitId);
 
         /// <summary>
-        /// Opening, started, the unit's reward, then closed.
+        /// Opening, then started; the reward comes when the player closes it.
         /// </summary>
         public void Show()
         {
-            if (!m_Loaded)
+            if (Open())
             {
-                return;
+                Engine.Later(() => OnAdStarted?.Invoke(this, EventArgs.Empty));
             }
-            m_Loaded = false;
-            Raise(Opening);
-            Engine.Later(() => OnAdStarted?.Invoke(this, EventArgs.Empty));
+        }
+
+        protected override void Watched()
+        {
             if (Rewards.TryGetValue(UnitId, out Reward reward))
             {
-                Engine.Later(() => OnAdRewarded?.Invoke(this, reward));
+                OnAdRewarded?.Invoke(this, reward);
             }
-            Raise(Closed);
         }
     }
 

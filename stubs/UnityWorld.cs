@@ -155,10 +155,15 @@ namespace UnityEngine
         /// </summary>
         public static Camera main => Engine.s_Components.OfType<Camera>().FirstOrDefault(c => c.m_Live && c.tag == "MainCamera");
 
+        /// <summary>
+        /// True for a point inside the view frustum: fieldOfView high, as wide as the screen's aspect
+        /// makes it, out to farClipPlane.
+        /// </summary>
         internal bool Sees(Vector3 point)
         {
-            Vector3 to = point - transform.position;
-            return to.magnitude <= farClipPlane && Vector3.Angle(transform.forward, to) <= fieldOfView / 2;
+            Vector3 local = Quaternion.Inverse(transform.rotation) * (point - transform.position);
+            float height = MathF.Tan(fieldOfView / 2 * Mathf.Deg2Rad) * local.z;
+            return local.z > 0 && local.z <= farClipPlane && MathF.Abs(local.y) <= height && MathF.Abs(local.x) <= height * Screen.width / Screen.height;
         }
     }
 

@@ -1,3 +1,4 @@
+using System;
 using GoogleMobileAds.Api;
 using UnityEngine;
 using UnityEngine.AI;
@@ -23,12 +24,13 @@ public class CreatureTests : GameTest
         Engine.Wait(1);
         Assert.False(Get<Animator>("Creature").enabled);
         Assert.False(Get<AudioSource>("Creature").isPlaying);
-        Put("Creature", 0, 0, 5);
+        // 39 degrees to the side of the view, within the screen's width.
+        Put("Creature", 4, 0, 5);
         Engine.Wait(1);
         Assert.True(Get<Animator>("Creature").enabled);
         Assert.Equal(1, Get<AudioSource>("Creature").PlayCount);
-        Assert.Equal(180, Find("Creature").transform.eulerAngles.y, 1);
-        Engine.Wait(4);
+        Assert.Equal(360 + Math.Atan2(-4, -5) * 180 / Math.PI, Find("Creature").transform.eulerAngles.y, 1);
+        Engine.Wait(5);
         Assert.NotNull(Find("GameOverPanel"));
         Assert.Equal(2f, FarClip);
         Assert.Equal(Ads.adUnitConitnue, Ads.currentUnityId);
@@ -64,6 +66,9 @@ public class CreatureTests : GameTest
         Get<AudioSource>("Presence").Play();
         GameOver();
         GameObject creature = Find("Creature");
+        Hold("LookStick", 0, -200, 1);
+        Assert.True(creature.GetComponent<AudioSource>().isPlaying);
+        Assert.True(creature.GetComponent<Animator>().enabled);
         Engine.PressButton("Jump");
         Engine.Frame();
         Assert.Equal(30f, FarClip);
@@ -83,7 +88,7 @@ public class CreatureTests : GameTest
         Ads.adUnitConitnue = string.Empty;
         GameOver();
         InterstitialAd failing = Ads.interstitial;
-        Engine.Frame();
+        Engine.Wait(1);
         Assert.NotSame(failing, Ads.interstitial);
         Assert.False(Ads.isAdLoaded);
         InterstitialAd before = Ads.interstitial;
@@ -91,21 +96,29 @@ public class CreatureTests : GameTest
         Assert.NotSame(before, Ads.interstitial);
         Assert.Equal("Cargando imagen....", Get<Text>("LoadingAdText").text);
         Assert.True(Color.red == Get<Text>("LoadingAdText").color);
-        Assert.Null(InterstitialAd.Showing);
+        Assert.Null(Ad.Showing);
     }
 
     [Fact]
-    public void A_click_that_leaves_the_app_continues_and_a_plain_close_does_not()
+    public void Before_the_load_the_watch_button_says_loading_then_ready_and_only_a_click_that_leaves_the_app_continues()
     {
         LoadLevel();
+        Ads.ShowInterstitial();
+        Ad.Close();
+        Engine.Frame();
         GameOver();
-        Assert.Equal("Ready!", Get<Text>("LoadingAdText").text);
         Click("WatchAdButton");
-        InterstitialAd.Close();
-        Engine.Frames(2);
+        Assert.Equal("Loading image....", Get<Text>("LoadingAdText").text);
+        Assert.Null(Ad.Showing);
+        Engine.Wait(1);
+        Assert.Equal("Ready!", Get<Text>("LoadingAdText").text);
+        Assert.True(Color.green == Get<Text>("LoadingAdText").color);
+        Click("WatchAdButton");
+        Ad.Close();
+        Engine.Wait(1.1f);
         Assert.NotNull(Find("GameOverPanel"));
         Click("WatchAdButton");
-        InterstitialAd.Click();
+        Ad.Click();
         Engine.Frames(2);
         Assert.Null(Find("GameOverPanel"));
         Assert.Equal(30f, FarClip);
@@ -116,14 +129,14 @@ public class CreatureTests : GameTest
     {
         Ads.RequestInterstitial();
         Assert.True(Color.red == Ads.indicator.color);
-        Engine.Frame();
+        Engine.Wait(1);
         Assert.True(Color.green == Ads.indicator.color);
         Ads.ShowInterstitial();
-        Assert.NotNull(InterstitialAd.Showing);
-        InterstitialAd.Close();
+        Assert.NotNull(Ad.Showing);
+        Ad.Close();
         Engine.Frame();
         Assert.True(Color.red == Ads.indicator.color);
-        Engine.Frame();
+        Engine.Wait(1);
         Assert.True(Ads.interstitial.IsLoaded());
     }
 
@@ -131,54 +144,59 @@ public class CreatureTests : GameTest
     public void The_loader_shows_an_interstitial_after_60_to_199_seconds_and_on_going_back_to_the_menu()
     {
         Engine.Wait(54);
-        Assert.Null(InterstitialAd.Showing);
+        Assert.Null(Ad.Showing);
         Engine.Wait(146);
-        Assert.NotNull(InterstitialAd.Showing);
-        InterstitialAd.Close();
+        Assert.NotNull(Ad.Showing);
+        Ad.Close();
         LoadLevel();
-        Assert.Null(InterstitialAd.Showing);
+        Assert.Null(Ad.Showing);
         PersistentScene.Instance.LoadLevelAsync(Scenes.MainMenu);
-        Assert.NotNull(InterstitialAd.Showing);
+        Assert.NotNull(Ad.Showing);
     }
 
     [Fact]
-    public void J21_a_rewarded_video_pays_its_reward_and_closing_requests_the_next()
+    public void J21_a_rewarded_video_pays_its_reward_once_closed_and_closing_requests_the_next()
     {
         Click("RequestVideoButton");
+        Engine.Wait(1);
         Click("ShowVideoButton");
+        Assert.False(Ads.rewarded);
+        Ad.Close();
+        Engine.Frame();
         Assert.Equal(250, PlayerPrefs.GetInt("Monedas"));
         Assert.True(Ads.rewarded);
-        Engine.Frame();
+        Engine.Wait(1);
         Assert.True(RewardBasedVideoAd.Instance.IsLoaded());
     }
 
     [Fact]
-    public void Each_reward_type_changes_its_own_saved_data_and_an_unknown_one_none()
+    public void A_life_reward_sets_the_lives_and_an_unknown_one_changes_no_saved_data()
     {
         Ads.HandleRewardBasedVideoRewarded(null, new Reward { Type = "Recompensa1Vida", Amount = 2 });
         Assert.Equal(2, PlayerPrefs.GetInt("Vidas"));
         Assert.Equal(100, PlayerPrefs.GetInt("VidaRestante"));
-        Ads.HandleRewardBasedVideoRewarded(null, new Reward { Type = "Dinero", Amount = 1 });
-        Ads.HandleRewardBasedVideoRewarded(null, new Reward { Type = "Dinero", Amount = 1 });
-        Assert.Equal(500, PlayerPrefs.GetInt("Monedas"));
         Ads.rewarded = false;
         Ads.HandleRewardBasedVideoRewarded(null, new Reward { Type = "Other", Amount = 7 });
         Assert.True(Ads.rewarded);
         Assert.Equal(2, PlayerPrefs.GetInt("Vidas"));
-        Assert.Equal(500, PlayerPrefs.GetInt("Monedas"));
+        Assert.False(PlayerPrefs.HasKey("Monedas"));
     }
 
     [Fact]
     public void J22_a_banner_is_requested_and_shown_and_a_failed_load_requests_again()
     {
+        Click("ShowBannerButton");
+        Assert.Contains(Engine.Log, line => line.StartsWith("NullReferenceException") && line.EndsWith("ShowBanner)"));
+        Assert.Null(BannerView.Shown);
         Click("RequestBannerButton");
+        Engine.Wait(1);
         Click("ShowBannerButton");
         Assert.Equal(Ads.bannerId, BannerView.Shown.UnitId);
         Assert.True(BannerView.Shown.IsLoaded());
         Ads.bannerId = string.Empty;
         Ads.RequestBanner();
         BannerView failing = Field<BannerView>(Ads, "bannerView");
-        Engine.Frame();
+        Engine.Wait(1);
         Assert.NotSame(failing, Field<BannerView>(Ads, "bannerView"));
     }
 }

@@ -34,13 +34,22 @@ public abstract class GameTest
     protected static void LoadLevel(bool settle = true)
     {
         PersistentScene.Instance.LoadLevelAsync(Scenes.Level);
-        while (Find("Player") == null)
-        {
-            Engine.Frame();
-        }
+        FrameUntil(() => Find("Player") != null);
         if (settle)
         {
             Engine.Wait(3);
+        }
+    }
+
+    /// <summary>
+    /// Runs frames until the condition holds; fails past 10 s.
+    /// </summary>
+    protected static void FrameUntil(Func<bool> condition)
+    {
+        for (int frame = 0; !condition(); frame++)
+        {
+            Assert.True(frame < 600, "Still waiting after 10 s");
+            Engine.Frame();
         }
     }
 

@@ -9,10 +9,7 @@ public class MenuTests : GameTest
     {
         Engine.Reset();
         Engine.Start(Scenes.Persistent);
-        while (Find("LoadingText") == null)
-        {
-            Engine.Frame();
-        }
+        FrameUntil(() => Find("LoadingText") != null);
         Assert.True(new Color(0, 0, 0, 1) == Get<Image>("FadeImage").color);
         Assert.Null(Find("MainMenu"));
         Engine.Wait(3);
@@ -33,11 +30,7 @@ public class MenuTests : GameTest
         Click("ExitButton");
         Assert.True(Engine.QuitRequested);
         Click("PlayButton");
-        for (int i = 0; i < 300; i++)
-        {
-            Engine.Frame();
-        }
-        Assert.NotNull(Find("Player"));
+        FrameUntil(() => Find("Player") != null);
     }
 
     [Fact]
@@ -51,7 +44,7 @@ public class MenuTests : GameTest
         Assert.Equal("The House", Get<Text>("Title").text);
         Click("LanguageButton");
         Assert.Equal("La Casa", Get<Text>("Title").text);
-        Get<Slider>("SensitivitySlider").value = 2.5f;
+        Program.Run(new[] { "slide", "SensitivitySlider", "2.5" });
         Assert.Equal(2.5f, PlayerPrefs.GetFloat("CameraSensibility"));
     }
 

@@ -31,8 +31,8 @@ public class PlayerTests : GameTest
         PersistentPreferences.Instance.m_CameraSensibility = 2;
         Hold("LookStick", 100, 0, 0.1f);
         float yaw = Find("PlayerCamera").transform.localEulerAngles.y;
-        Assert.True(yaw > 0);
-        Assert.Equal(Math.Round(yaw / 15) * 15, yaw, 2);
+        // Six steps of 15 degrees times half a stick times the sensitivity.
+        Assert.Equal(90, yaw, 2);
         Hold("MoveStick", 0, 200, 1);
         Vector3 position = Find("Player").transform.position;
         Assert.Equal(yaw, Math.Atan2(position.x, position.z) * 180 / Math.PI, 1);

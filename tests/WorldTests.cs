@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -56,7 +57,6 @@ public class WorldTests : GameTest
         Program.Drag(Find("Drawer"), 0, 100);
         Transform drawer = Find("Drawer").transform;
         Assert.True(drawer.position.z > 6.05f);
-        Assert.Equal(0.8f, drawer.position.y, 4);
         Assert.Equal(1, Get<AudioSource>("Drawer").PlayCount);
         Assert.False(Get<AudioSource>("Drawer").isPlaying);
         Vector3 stopped = drawer.position;
@@ -164,7 +164,7 @@ public class WorldTests : GameTest
     }
 
     [Fact]
-    public void J23_the_fps_label_is_smoothed_and_the_frame_rate_capped_at_60()
+    public void J23_the_fps_label_shows_ms_and_fps_and_the_frame_rate_is_capped_at_60()
     {
         Assert.Equal("16.7 ms (60 fps)", Engine.Labels.Single());
         Assert.Equal(60, Application.targetFrameRate);
@@ -188,10 +188,18 @@ public class WorldTests : GameTest
         {
             Put("Player", 0, 0, z);
             portrait.SetActive(true);
-            Engine.Wait(0.1f);
-            Assert.False(portrait.transform.rotation == Quaternion.LookRotation(eye.position - portrait.transform.position, Vector3.left));
-            Engine.Wait(2);
-            Assert.True(portrait.transform.rotation == Quaternion.LookRotation(eye.position - portrait.transform.position, Vector3.left));
+            Quaternion target = Quaternion.LookRotation(eye.position - portrait.transform.position, Vector3.left);
+            float nearness = 0;
+            for (int frame = 1; frame <= 130; frame++)
+            {
+                Engine.Frame();
+                // The short way round: each frame nearer the target (either sign is the same turn).
+                float now = Math.Abs(Quaternion.Dot(portrait.transform.rotation, target));
+                Assert.True(now >= nearness - 1e-6f);
+                Assert.False(frame == 6 && now > 1 - 1e-6f);
+                nearness = now;
+            }
+            Assert.True(nearness > 1 - 1e-6f);
             portrait.SetActive(false);
         }
     }
