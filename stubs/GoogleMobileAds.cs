@@ -50,7 +50,7 @@ namespace GoogleMobileAds.Api
     /// </summary>
     public abstract class Ad
     {
-        public const int LoadFrames = 60;
+        private const int LoadFrames = 60;
 
         public event EventHandler<EventArgs> OnAdLoaded;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
