@@ -88,11 +88,12 @@ public class GameManager : MonoBehaviour
 
     public void ShowAd()
     {
-        // After a show, isAdLoaded is false, so a successful show also falls into the reload
-        // branch below.
+        // Read before the show, which clears it, so only a missing ad falls into the reload branch
+        // below and a shown ad is not destroyed.
+        bool isLoaded = GoogleMobileAdsDemoScript.instance.interstitial.IsLoaded();
         GoogleMobileAdsDemoScript.instance.ShowInterstitial();
         
-        if (!GoogleMobileAdsDemoScript.instance.isAdLoaded)
+        if (!isLoaded)
         {
             m_ShowLoadingAd.color = Color.red;
             m_ShowLoadingAd.text = PersistentPreferences.Instance.CurrentLanguaje == Languaje.English ? "Loading image...." : "Cargando imagen....";

@@ -158,6 +158,12 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 
     public void RequestBanner()
     {
+        // The previous view is destroyed first, so a retry after a failed load leaves no view behind.
+        if (bannerView != null)
+        {
+            bannerView.Destroy();
+        }
+
         bannerView = new BannerView(bannerId, AdSize.SmartBanner, AdPosition.Top);
 
         // Called when an ad request has successfully loaded.

@@ -32,6 +32,11 @@ public class MomoNavMesh : MonoBehaviour
 
     void FixedUpdate()
     {
+        // A still agent has no direction to look along, so the body keeps its last facing.
+        if (nav.velocity == Vector3.zero)
+        {
+            return;
+        }
         Quaternion wantedRotation = Quaternion.LookRotation(nav.velocity);
         // Each step turns by deltaTime times m_lerpRotation of the remaining angle, e.g. 0.02 * 2
         // = 4%.

@@ -87,18 +87,18 @@ public class MoveHandler : MonoBehaviour
             if (leftRight.dirNum == 1)
             {
                 // A dirNum of exactly 0 applies no force on either branch.
-                GetComponent<Rigidbody>().AddRelativeForce(new Vector3(transform.position.x + (-current.x), transform.position.y + (current.z), transform.position.z + (current.y)) * Time.fixedDeltaTime * m_speed);
+                GetComponent<Rigidbody>().AddRelativeForce(new Vector3(-current.x, current.z, current.y) * Time.fixedDeltaTime * m_speed);
             }
 
             if (leftRight.dirNum == -1)
             {
-                GetComponent<Rigidbody>().AddRelativeForce(new Vector3(transform.position.x + (-current.x), transform.position.y + (current.z), transform.position.z - (current.y)) * Time.fixedDeltaTime * m_speed);
+                GetComponent<Rigidbody>().AddRelativeForce(new Vector3(-current.x, current.z, -current.y) * Time.fixedDeltaTime * m_speed);
             }
         }
         else
         {
             // Non-door objects only get a local z force; y is then clamped below.
-            GetComponent<Rigidbody>().AddRelativeForce(new Vector3(0.0f, 0.0f, transform.localPosition.z + (current.y)) * Time.fixedDeltaTime * m_speed);
+            GetComponent<Rigidbody>().AddRelativeForce(new Vector3(0.0f, 0.0f, current.y) * Time.fixedDeltaTime * m_speed);
 
             // The y clamp keeps height between startingPos.y + m_MaxLimit and startingPos.y; with
             // a positive limit both checks run and y always ends at startingPos.y.

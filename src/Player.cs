@@ -82,8 +82,9 @@ public class Player : MonoBehaviour
     private void PlayerMovement()
     {
         // Movement is relative to the main camera, so the direction follows where the player
-        // looks.
+        // looks; the camera's tilt is dropped, so looking up or down never lifts or sinks the body.
         Vector3 movementInput = Camera.main.transform.TransformVector(m_MovementJoystick.VirtualJoy.Horizantal(), 0, m_MovementJoystick.VirtualJoy.Vertical());
+        movementInput.y = 0;
         
         // Normalising makes the direction a unit length; scaling by CurrentSpeed then means half
         // deflection moves at half speed.

@@ -30,6 +30,9 @@ public class TextManager : MonoBehaviour
     [SerializeField] private GameObject m_NoteMessage;
 
     [SerializeField] private Text m_TextBoxNote;
+
+    private Coroutine m_Typewriter;
+    private Coroutine m_HideSimpleMessage;
     #endregion
     private void Awake()
     {
@@ -81,13 +84,16 @@ public class TextManager : MonoBehaviour
 
     #region Methods
     /// <summary>
-    /// StopAllCoroutines cancels any typing or simple-message hide still running on this component,
-    /// so only the newest message stays active.
+    /// Cancels any typing still running, so only the newest typewriter message stays active; a
+    /// simple message still hides on time.
     /// </summary>
     public void ShowTypewritterMessage(string message, ReactionCollection m_ReactionOnEnd = null)
     {
-        StopAllCoroutines();
-        StartCoroutine(Write(message, m_ReactionOnEnd));
+        if (m_Typewriter != null)
+        {
+            StopCoroutine(m_Typewriter);
+        }
+        m_Typewriter = StartCoroutine(Write(message, m_ReactionOnEnd));
 
     }
     private IEnumerator Write(string message, ReactionCollection m_ReactionOnEnd = null)
@@ -133,16 +139,20 @@ public class TextManager : MonoBehaviour
 
         m_BackGround.enabled = false;
         m_textBox.enabled = false;
+        m_SkipButton.SetActive(false);
         m_BackGround.color = m_initialColor;
     }
 
     /// <summary>
-    /// Cancels every coroutine on this component, not just the typewriter, and puts the background
-    /// colour back for the next message.
+    /// Cancels the typewriter alone, so a simple message still hides on time, and puts the
+    /// background colour back for the next message.
     /// </summary>
     public void Skip()
     {
-        StopAllCoroutines();
+        if (m_Typewriter != null)
+        {
+            StopCoroutine(m_Typewriter);
+        }
         m_SkipButton.SetActive(false);
         m_BackGround.enabled = false;
         m_textBox.enabled = false;
@@ -150,14 +160,17 @@ public class TextManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Also stops a running typewriter, leaving its box visible at whatever point it had reached.
+    /// Restarts the four seconds of an earlier simple message; a running typewriter types on.
     /// </summary>
     public void ShowSimpleMessage(string message)
     {
-        StopAllCoroutines();
+        if (m_HideSimpleMessage != null)
+        {
+            StopCoroutine(m_HideSimpleMessage);
+        }
         m_BackgroundSimpleMessage.SetActive(true);
         m_TextboxSimpleMessage.text = message;
-        StartCoroutine(HideSimpleMessage());
+        m_HideSimpleMessage = StartCoroutine(HideSimpleMessage());
     }
 
     private IEnumerator HideSimpleMessage()

@@ -74,6 +74,10 @@ namespace GoogleMobileAds.Api
         {
             m_Destroyed = true;
             m_Loaded = false;
+            if (BannerView.Shown == this)
+            {
+                BannerView.Shown = null;
+            }
         }
 
         protected void Load(string unitId)

@@ -141,6 +141,11 @@ namespace UnityEngine
             return coroutine;
         }
 
+        public void StopCoroutine(Coroutine routine)
+        {
+            routine.m_Done = true;
+        }
+
         public void StopAllCoroutines()
         {
             foreach (Coroutine coroutine in Engine.s_Coroutines.Where(c => c.m_Owner == this))

@@ -57,6 +57,9 @@ public class CreatureTests : GameTest
         Transform creature = Find("Creature").transform;
         Assert.Equal(6, creature.position.x, 1);
         Assert.Equal(270, creature.eulerAngles.y, 0);
+        Engine.Wait(7);
+        Assert.Equal(Vector3.zero, creature.position);
+        Assert.Equal(270, creature.eulerAngles.y, 0);
     }
 
     [Fact]
@@ -114,6 +117,8 @@ public class CreatureTests : GameTest
         Assert.Equal("Ready!", Get<Text>("LoadingAdText").text);
         Assert.True(Color.green == Get<Text>("LoadingAdText").color);
         Click("WatchAdButton");
+        Assert.Equal("Ready!", Get<Text>("LoadingAdText").text);
+        Assert.Same(Ads.interstitial, Ad.Showing);
         Ad.Close();
         Engine.Wait(1.1f);
         Assert.NotNull(Find("GameOverPanel"));

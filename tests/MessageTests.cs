@@ -56,23 +56,33 @@ public class MessageTests : GameTest
     }
 
     [Fact]
-    public void The_skip_button_stops_the_typewriter()
+    public void The_skip_button_stops_the_typewriter_alone()
     {
         LoadLevel();
+        Get<Interactable>("LockedCabinet").Interact();
+        Engine.Frame();
         Click("SkipButton");
         string typed = Get<Text>("TypewriterText").text;
         Engine.Wait(1);
         Assert.Equal(typed, Get<Text>("TypewriterText").text);
         Assert.False(Get<Text>("TypewriterText").enabled);
         Assert.Null(Find("SkipButton"));
+        Engine.Wait(3.1f);
+        Assert.Null(Find("MessagePanel"));
     }
 
     [Fact]
-    public void A_simple_message_clears_after_four_seconds()
+    public void A_simple_message_clears_after_four_seconds_and_typed_messages_go_on_beside_it()
     {
         LoadLevel();
         Get<Interactable>("LockedCabinet").Interact();
-        Engine.Wait(3.9f);
+        Engine.Frame();
+        string typed = Get<Text>("TypewriterText").text;
+        Engine.Wait(1);
+        Assert.NotEqual(typed, Get<Text>("TypewriterText").text);
+        Get<Interactable>("KeyBox").Interact();
+        Engine.Wait(2.9f);
+        Assert.True(Get<Animator>("Lamp").GetBool("Lit"));
         Assert.Equal("It's locked.", Get<Text>("MessageText").text);
         Engine.Wait(0.2f);
         Assert.Null(Find("MessagePanel"));

@@ -33,8 +33,10 @@ public class PlayerTests : GameTest
         float yaw = Find("PlayerCamera").transform.localEulerAngles.y;
         // Six steps of 15 degrees times half a stick times the sensitivity.
         Assert.Equal(90, yaw, 2);
+        Hold("LookStick", 0, 200, 0.1f);
         Hold("MoveStick", 0, 200, 1);
         Vector3 position = Find("Player").transform.position;
+        Assert.Equal(0f, position.y);
         Assert.Equal(yaw, Math.Atan2(position.x, position.z) * 180 / Math.PI, 1);
     }
 

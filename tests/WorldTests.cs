@@ -54,10 +54,14 @@ public class WorldTests : GameTest
     public void J12_near_the_player_a_drag_pushes_the_drawer_along_z_and_the_door_and_release_stops_them()
     {
         Put("Player", 0, 0, 6);
+        Program.Drag(Find("Drawer"), 0, 0);
+        Program.Drag(Find("Door"), 0, 0);
+        Assert.Equal(new Vector3(1, 0.8f, 6), Find("Drawer").transform.position);
+        Assert.Equal(new Vector3(-1, 1, 6), Find("Door").transform.position);
         Program.Drag(Find("Drawer"), 0, 100);
         Transform drawer = Find("Drawer").transform;
         Assert.True(drawer.position.z > 6.05f);
-        Assert.Equal(1, Get<AudioSource>("Drawer").PlayCount);
+        Assert.Equal(2, Get<AudioSource>("Drawer").PlayCount);
         Assert.False(Get<AudioSource>("Drawer").isPlaying);
         Vector3 stopped = drawer.position;
         Engine.Wait(1);
@@ -71,6 +75,8 @@ public class WorldTests : GameTest
     {
         Put("Player", -2, 0, 6);
         Engine.Frame();
+        Program.Drag(Find("Door"), 0, 0);
+        Assert.Equal(new Vector3(-1, 1, 6), Find("Door").transform.position);
         Program.Drag(Find("Door"), 0, 100);
         Assert.True(Find("Door").transform.position.z < 5.95f);
     }
