@@ -25,28 +25,28 @@ public class DisplayMessageReaction : Reaction
     protected override void React()
     {
         // Left empty for any language other than English or Spanish.
-        string messsage = string.Empty;
+        string message = string.Empty;
         if (PersistentPreferences.Instance.CurrentLanguaje == Languaje.English)
         {
-            messsage = m_EnMessage;
+            message = m_EnMessage;
         }
         if (PersistentPreferences.Instance.CurrentLanguaje == Languaje.Spanish)
         {
-            messsage = m_SpMessage;
+            message = m_SpMessage;
         }
         if (messageType == MessageType.Simple)
         {
-            m_textManager.ShowSimpleMessage(messsage);
+            m_textManager.ShowSimpleMessage(message);
         }
 
         else if (messageType == MessageType.TypeWritter)
         {
             
-            m_textManager.ShowTypewritterMessage(messsage, m_ReactionOnEnd);
+            m_textManager.ShowTypewritterMessage(message, m_ReactionOnEnd);
         }
         else if (messageType == MessageType.Note)
         {
-            m_textManager.ShowNoteMessage(messsage);
+            m_textManager.ShowNoteMessage(message);
         }
     }
 

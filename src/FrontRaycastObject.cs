@@ -14,7 +14,7 @@ public class FrontRaycastObject : MonoBehaviour
     /// <summary>
     /// Both events are raised without a null check, so at least one subscriber must be registered.
     /// </summary>
-    public delegate void CurrentObject(Interactable reactionCollection = null);
+    public delegate void CurrentObject(Interactable interactable = null);
     public static event CurrentObject OnFrontObject;
     public static event CurrentObject OnNullObject;
     #endregion

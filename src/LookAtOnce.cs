@@ -60,10 +60,10 @@ public class LookAtOnce : MonoBehaviour
 
     IEnumerator Look()
     {
-        Vector3 relativePoi = m_Target.position - transform.position;//pos B - pos A = A->B
+        Vector3 relativePos = m_Target.position - transform.position;//pos B - pos A = A->B
         // Vector3.left is the up hint, so the result is rolled compared with a normal world-up
         // look.
-        Quaternion targetRotation = Quaternion.LookRotation(relativePoi, Vector3.left);
+        Quaternion targetRotation = Quaternion.LookRotation(relativePos, Vector3.left);
         timeCount = 0;
         // Ends when the rotations are equal; the lerp factor reaches 1 after m_Duration seconds,
         // at which point the rotation equals the target.

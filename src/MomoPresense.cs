@@ -66,8 +66,8 @@ public class MomoPresense : MonoBehaviour
     {
         while (true)
         {
-            int m_Mometo = UnityEngine.Random.Range(m_MinRandomTime, m_MaxRandomTime);
-            yield return new WaitForSeconds(m_Mometo);
+            int wait = UnityEngine.Random.Range(m_MinRandomTime, m_MaxRandomTime);
+            yield return new WaitForSeconds(wait);
 
             Debug.Log("PResense");
             m_MomoPresenseSource.Play();

@@ -87,16 +87,16 @@ public class TextManager : MonoBehaviour
     /// Cancels any typing still running, so only the newest typewriter message stays active; a
     /// simple message still hides on time.
     /// </summary>
-    public void ShowTypewritterMessage(string message, ReactionCollection m_ReactionOnEnd = null)
+    public void ShowTypewritterMessage(string message, ReactionCollection reactionOnEnd = null)
     {
         if (m_Typewriter != null)
         {
             StopCoroutine(m_Typewriter);
         }
-        m_Typewriter = StartCoroutine(Write(message, m_ReactionOnEnd));
+        m_Typewriter = StartCoroutine(Write(message, reactionOnEnd));
 
     }
-    private IEnumerator Write(string message, ReactionCollection m_ReactionOnEnd = null)
+    private IEnumerator Write(string message, ReactionCollection reactionOnEnd = null)
     {
         string currentMessage = string.Empty;
 
@@ -123,9 +123,9 @@ public class TextManager : MonoBehaviour
         m_textBox.text = message;
 
         // The end reaction fires as soon as typing ends, before the background fade.
-        if(m_ReactionOnEnd != null)
+        if(reactionOnEnd != null)
         {
-            m_ReactionOnEnd.React();
+            reactionOnEnd.React();
         }
 
         // This loops until the colours match exactly, so it relies on the lerp settling onto the
