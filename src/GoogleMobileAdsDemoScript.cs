@@ -17,7 +17,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
     public bool rewarded;
     public Image indicator;
 
-    private bool Open;
+    private bool opened;
     private bool leftApplication;
 
     public string currentUnityId = "ca-app-pub-0000000000000000/0000000000";
@@ -41,7 +41,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
     /// </summary>
     private void Update()
     {
-        if (Open && leftApplication)
+        if (opened && leftApplication)
         {
             GameManager.instance.Continue();
         }
@@ -96,7 +96,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
         indicator.color = Color.red;
         // Both flags reset here so a new ad does not inherit the previous ad's open or left-app
         // state.
-        Open = false;
+        opened = false;
         leftApplication = false;
         // Create an interstitial.
         if (interstitial != null)
@@ -244,7 +244,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 
     public void HandleInterstitialOpened(object sender, System.EventArgs args)
     {
-        Open = true;
+        opened = true;
     }
 
     public void HandleInterstitialClosed(object sender, System.EventArgs args)
@@ -252,7 +252,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
         isAdLoaded = false;
         // Play resumes only if the player both opened the ad and left the app through it; simply
         // closing the ad does not continue.
-        if (Open && leftApplication)
+        if (opened && leftApplication)
         {
             GameManager.instance.Continue();
         }

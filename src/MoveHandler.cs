@@ -112,7 +112,7 @@ public class MoveHandler : MonoBehaviour
                 transform.localPosition = new Vector3(transform.localPosition.x, startingPos.y, transform.localPosition.z);
             }
         }
-        AudioOurcePlay();
+        AudioSourcePlay();
     }
 
     void OnMouseUp()
@@ -158,7 +158,7 @@ public class MoveHandler : MonoBehaviour
         
     }
 
-    private void AudioOurcePlay()
+    private void AudioSourcePlay()
     {
         if (!m_AudioSource.isPlaying)
         {

@@ -14,7 +14,7 @@ public class SequenseGame : MonoBehaviour
     [SerializeField] private int m_NumOfDigits = 5;
     [SerializeField] private List<int> m_CorrectSeuquense;
     private List<int> m_currentSequense = new List<int>();
-    private bool wasFinisg;
+    private bool wasFinished;
     #endregion
 
     private void Awake()
@@ -68,7 +68,7 @@ public class SequenseGame : MonoBehaviour
 
     public void ReceibeAndCheckNumber(int num)
     {
-        if(wasFinisg)
+        if(wasFinished)
         {
             return;
         }
@@ -96,7 +96,7 @@ public class SequenseGame : MonoBehaviour
         // done.
         if(index >= m_CorrectSeuquense.Count)
         {
-            wasFinisg = true;
+            wasFinished = true;
             m_reactionCollection.React();
         }
     } 
