@@ -29,9 +29,8 @@ public class Player : MonoBehaviour
         get
         {
             Vector3 t_input = new Vector3(m_MovementJoystick.VirtualJoy.Horizantal(), m_MovementJoystick.VirtualJoy.Vertical(), 0);
-            float t_magnitude = t_input.magnitude;
 
-            return t_magnitude;
+            return t_input.magnitude;
         }
         
     }

@@ -76,7 +76,7 @@ public class CreateJoystick : MonoBehaviour, IPointerDownHandler, IPointerUpHand
     public void OnPointerUp(PointerEventData eventData = null)
     {
         // Input is zeroed before hiding, so nothing keeps steering after release.
-        VirtualJoy.inputVector = new Vector3(0, 0, 0);
+        VirtualJoy.inputVector = Vector3.zero;
         Joystick.SetActive(false);
     }
         
