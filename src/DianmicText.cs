@@ -2,8 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Sets the attached Text once at Start from the saved language; a later language change is not
-/// applied.
+/// Sets the attached Text from the current language at Start, and again each time
+/// PersistentPreferences.ChangeLanguaje calls Start.
 /// </summary>
 public class DianmicText : MonoBehaviour
 {
