@@ -18,7 +18,7 @@ public class CreatureTests : GameTest
     }
 
     [Fact]
-    public void J16_the_creature_wakes_once_when_seen_faces_the_player_and_its_touch_ends_the_run()
+    public void The_creature_wakes_once_when_seen_faces_the_player_and_its_touch_ends_the_run()
     {
         LoadLevel();
         Engine.Wait(1);
@@ -48,7 +48,7 @@ public class CreatureTests : GameTest
     }
 
     [Fact]
-    public void J17_the_agent_walks_to_its_target_and_the_body_turns_toward_its_velocity()
+    public void The_agent_walks_to_its_target_and_the_body_turns_toward_its_velocity()
     {
         LoadLevel();
         Get<MomoKiller>("Creature").enabled = false;
@@ -63,7 +63,7 @@ public class CreatureTests : GameTest
     }
 
     [Fact]
-    public void J19_the_jump_key_continues_and_undoes_every_part_of_game_over()
+    public void The_jump_key_continues_and_undoes_every_part_of_game_over()
     {
         LoadLevel();
         Get<AudioSource>("Presence").Play();
@@ -130,7 +130,7 @@ public class CreatureTests : GameTest
     }
 
     [Fact]
-    public void J20_an_interstitial_turns_the_indicator_red_then_green_shows_and_closing_requests_the_next()
+    public void An_interstitial_turns_the_indicator_red_then_green_shows_and_closing_requests_the_next()
     {
         Ads.RequestInterstitial();
         Assert.True(Color.red == Ads.indicator.color);
@@ -160,7 +160,7 @@ public class CreatureTests : GameTest
     }
 
     [Fact]
-    public void J21_a_rewarded_video_pays_its_reward_once_closed_and_closing_requests_the_next()
+    public void A_rewarded_video_pays_its_reward_once_closed_and_closing_requests_the_next()
     {
         Click("RequestVideoButton");
         Engine.Wait(1);
@@ -188,7 +188,7 @@ public class CreatureTests : GameTest
     }
 
     [Fact]
-    public void J22_a_banner_is_requested_and_shown_and_a_failed_load_requests_again()
+    public void A_banner_is_requested_and_shown_and_a_failed_load_requests_again()
     {
         Click("ShowBannerButton");
         Assert.Contains(Engine.Log, line => line.StartsWith("NullReferenceException") && line.EndsWith("ShowBanner)"));

@@ -5,7 +5,7 @@ using Xunit;
 public class MenuTests : GameTest
 {
     [Fact]
-    public void J1_start_loads_the_default_scene_behind_the_fade_and_keeps_the_persistent_root()
+    public void Start_loads_the_default_scene_behind_the_fade_and_keeps_the_persistent_root()
     {
         Engine.Reset();
         Engine.Start(Scenes.Persistent);
@@ -21,7 +21,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J2_main_menu_buttons_play_open_the_link_show_configuration_and_exit()
+    public void Main_menu_buttons_play_open_the_link_show_configuration_and_exit()
     {
         Click("LinkButton");
         Assert.Contains("Opening URL: https://example.com/more-games", Engine.Log);
@@ -34,7 +34,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J3_language_starts_from_the_system_and_toggles_the_texts_and_the_slider_sets_the_sensitivity()
+    public void Language_starts_from_the_system_and_toggles_the_texts_and_the_slider_sets_the_sensitivity()
     {
         Restart("es-ES");
         Assert.Equal("La Casa", Get<Text>("Title").text);
@@ -57,7 +57,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J4_pause_toggles_time_and_audio_and_the_menu_button_loads_the_menu_unpaused()
+    public void Pause_toggles_time_and_audio_and_the_menu_button_loads_the_menu_unpaused()
     {
         LoadLevel();
         Click("PauseButton");

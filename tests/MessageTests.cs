@@ -5,7 +5,7 @@ using Xunit;
 public class MessageTests : GameTest
 {
     [Fact]
-    public void J9_the_key_unlocks_the_cabinet_and_every_reaction_runs_after_its_delay()
+    public void The_key_unlocks_the_cabinet_and_every_reaction_runs_after_its_delay()
     {
         LoadLevel();
         Get<Interactable>("KeyBox").Interact();
@@ -42,7 +42,7 @@ public class MessageTests : GameTest
     }
 
     [Fact]
-    public void J10_the_intro_is_typed_letter_by_letter_in_the_current_language()
+    public void The_intro_is_typed_letter_by_letter_in_the_current_language()
     {
         Restart("es-ES");
         LoadLevel();

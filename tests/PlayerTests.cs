@@ -11,7 +11,7 @@ public class PlayerTests : GameTest
     }
 
     [Fact]
-    public void J5_a_stick_shows_under_the_finger_gives_at_most_length_1_and_zeroes_on_release()
+    public void A_stick_shows_under_the_finger_gives_at_most_length_1_and_zeroes_on_release()
     {
         VirtualJoystick stick = Get<CreateJoystick>("MoveStick").VirtualJoy;
         Program.Touch(Get<CreateJoystick>("MoveStick"), 300, 400);
@@ -26,7 +26,7 @@ public class PlayerTests : GameTest
     }
 
     [Fact]
-    public void J6_the_player_walks_where_the_camera_looks_and_looking_scales_with_the_sensitivity()
+    public void The_player_walks_where_the_camera_looks_and_looking_scales_with_the_sensitivity()
     {
         PersistentPreferences.Instance.m_CameraSensibility = 2;
         Hold("LookStick", 100, 0, 0.1f);
@@ -50,7 +50,7 @@ public class PlayerTests : GameTest
     }
 
     [Fact]
-    public void J7_a_step_sounds_once_the_player_has_moved_more_than_one_unit()
+    public void A_step_sounds_once_the_player_has_moved_more_than_one_unit()
     {
         Hold("MoveStick", 0, 200, 0.8f);
         AudioSource steps = Get<AudioSource>("Footsteps");
@@ -62,7 +62,7 @@ public class PlayerTests : GameTest
     }
 
     [Fact]
-    public void J8_the_hand_button_shows_while_the_ray_hits_an_interactable_and_a_tap_interacts()
+    public void The_hand_button_shows_while_the_ray_hits_an_interactable_and_a_tap_interacts()
     {
         Assert.NotNull(Find("HandButton"));
         Click("HandButton");

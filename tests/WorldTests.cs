@@ -13,7 +13,7 @@ public class WorldTests : GameTest
     }
 
     [Fact]
-    public void J11_right_digits_sound_right_and_the_full_code_fires_the_reaction()
+    public void Right_digits_sound_right_and_the_full_code_fires_the_reaction()
     {
         List<int> code = Field<List<int>>(Get<SequenseGame>("Keypad"), "m_CorrectSeuquense");
         Assert.Equal(5, code.Count);
@@ -51,7 +51,7 @@ public class WorldTests : GameTest
     }
 
     [Fact]
-    public void J12_near_the_player_a_drag_pushes_the_drawer_along_z_and_the_door_and_release_stops_them()
+    public void Near_the_player_a_drag_pushes_the_drawer_along_z_and_the_door_and_release_stops_them()
     {
         Put("Player", 0, 0, 6);
         Program.Drag(Find("Drawer"), 0, 0);
@@ -105,7 +105,7 @@ public class WorldTests : GameTest
     }
 
     [Fact]
-    public void J13_the_trigger_zone_fires_once_when_the_player_enters()
+    public void The_trigger_zone_fires_once_when_the_player_enters()
     {
         Put("Player", 0, 0, 9);
         Engine.Wait(0.1f);
@@ -119,7 +119,7 @@ public class WorldTests : GameTest
     }
 
     [Fact]
-    public void J14_staring_at_the_painting_from_close_for_3_seconds_fires_its_reaction()
+    public void Staring_at_the_painting_from_close_for_3_seconds_fires_its_reaction()
     {
         Put("Player", 0, 0, 10.3f);
         Engine.Wait(2.9f);
@@ -143,7 +143,7 @@ public class WorldTests : GameTest
     }
 
     [Fact]
-    public void J15_in_the_zone_the_object_is_swapped_only_while_off_camera()
+    public void In_the_zone_the_object_is_swapped_only_while_off_camera()
     {
         Find("PlayerCamera").transform.localEulerAngles = new Vector3(0, 180, 0);
         Put("Player", 0, 0, 15);
@@ -170,7 +170,7 @@ public class WorldTests : GameTest
     }
 
     [Fact]
-    public void J23_the_fps_label_shows_ms_and_fps_and_the_frame_rate_is_capped_at_60()
+    public void The_fps_label_shows_ms_and_fps_and_the_frame_rate_is_capped_at_60()
     {
         Assert.Equal("16.7 ms (60 fps)", Engine.Labels.Single());
         Assert.Equal(60, Application.targetFrameRate);
@@ -178,7 +178,7 @@ public class WorldTests : GameTest
     }
 
     [Fact]
-    public void J24_the_flashlight_keeps_its_offset_from_the_player()
+    public void The_flashlight_keeps_its_offset_from_the_player()
     {
         Put("Player", 2, 0, 3);
         Engine.Frame();
@@ -186,7 +186,7 @@ public class WorldTests : GameTest
     }
 
     [Fact]
-    public void J25_each_time_it_is_enabled_the_portrait_ends_turned_toward_the_camera()
+    public void Each_time_it_is_enabled_the_portrait_ends_turned_toward_the_camera()
     {
         GameObject portrait = Get<GameObjectReaction>("ShowPortrait").m_object;
         Transform eye = Find("PlayerCamera").transform;
@@ -214,7 +214,7 @@ public class WorldTests : GameTest
 public class LevelStartTests : GameTest
 {
     [Fact]
-    public void J26_after_its_offset_the_radio_pitch_slides_to_the_target()
+    public void After_its_offset_the_radio_pitch_slides_to_the_target()
     {
         LoadLevel(false);
         Engine.Wait(1.9f);
@@ -224,7 +224,7 @@ public class LevelStartTests : GameTest
     }
 
     [Fact]
-    public void J18_the_presence_fades_in_appears_at_the_spawn_stays_then_fades_out_and_hides()
+    public void The_presence_fades_in_appears_at_the_spawn_stays_then_fades_out_and_hides()
     {
         LoadLevel(false);
         MomoPresense presence = Scenes.Set(Get<MomoPresense>("Presence"), ("m_MinRandomTime", 1), ("m_MaxRandomTime", 2), ("m_timeToStay", 1f));
