@@ -150,7 +150,7 @@ namespace UnityEngine
         {
             foreach (Coroutine coroutine in Engine.s_Coroutines.Where(c => c.m_Owner == this))
             {
-                coroutine.m_Done = true;
+                StopCoroutine(coroutine);
             }
         }
 
